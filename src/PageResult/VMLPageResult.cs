@@ -748,11 +748,27 @@ namespace WizAccessErrorNS.PageResult
         }
 
 
+        /// <summary>
+        /// Development test mode: the adapter gets the chosen code, and the solution page's
+        /// re-checks give it the same code instead of diagnosing.
+        /// </summary>
+        private void DBGSetErrorCode(string DeviceID, ErrorCode DbgErrorcode)
+        {
+            AccessErrorDiagnosisLogic errlogic = GetParam<WizAccessErrorParameter>().AccessErrorDiagnosisLogic;
+            errlogic._DBGNextErrorCode = DbgErrorcode;
+            errlogic.DBGSetNextErrorCode(DeviceID);
+            GetParam<WizAccessErrorParameter>().isAccessErrorTestting = true;
+        }
+
         internal void DBGUpdateLANErrorInformation(string DeviceID, ErrorCode DbgErrorcode)
         {
+            DBGSetErrorCode(DeviceID, DbgErrorcode);
+            UpdateLANInformation(DeviceID);
         }
         internal void DBGUpdateWLANErrorInformation(string DeviceID, ErrorCode DbgErrorcode)
         {
+            DBGSetErrorCode(DeviceID, DbgErrorcode);
+            UpdateWLANInformation(DeviceID);
         }
 
     } // class VMLPageResult : VMLPageBaseEx<VMPageResult, WizAccessErrorParameter>

@@ -1,7 +1,6 @@
 /*
- * View model for the result page. Five routed commands, whose bindings VPageResult adds, each call
- * a method that moves the page manager to another wizard page and records a mode on the main
- * logic's wizard parameter. A new WLAN connection goes to the WLAN settings page. LAN and WLAN
+ * Rest of the result page's view model: methods that move the page manager to another wizard page
+ * and record a mode on the main logic's wizard parameter. A new WLAN connection goes to the WLAN settings page. LAN and WLAN
  * fixes go to the first page, and LAN or WLAN start go to the end page. Two setters store flags
  * for the WLAN connection texts.
  */
@@ -15,21 +14,8 @@ namespace WizAccessErrorNS.PageResult
 {
     public partial class VMPageResult : VMPageBase
     {
-        public static readonly RoutedCommand CMDCreateNewWLANConnection = new RoutedCommand("CMDCreateNewWLANConnection", typeof(VMPageResult));
-        public static readonly RoutedCommand CMDSolveLANProblem = new RoutedCommand("CMDSolveLANProblem", typeof(VMPageResult));
-        public static readonly RoutedCommand CMDSolveWLANProblem = new RoutedCommand("CMDSolveWLANProblem", typeof(VMPageResult));
-        public static readonly RoutedCommand CMDLANInternetStart = new RoutedCommand("CMDLANInternetStart", typeof(VMPageResult));
-        public static readonly RoutedCommand CMDWLANInternetStart = new RoutedCommand("CMDWLANInternetStart", typeof(VMPageResult));
-
-
-        /// <summary>
-        /// The base class resolves the logic-side page, which gives access to the page manager and,
-        /// through it, to the main logic object.
-        /// </summary>
-        public VMLPageResult vml
-        {
-            get { return GetVML<VMLPageResult>(); }
-        }
+        private bool isOutputWindowTextWLANConnectionNew;
+        private bool isOutputWindowTextWLANConnectionEstablished;
 
         /// <summary>
         /// Stores whether the text for a new WLAN connection is shown.
@@ -48,35 +34,11 @@ namespace WizAccessErrorNS.PageResult
         }
 
 
-        public CommandBinding BindingCMDCreateNewWLANConnection { get; set; }
-        /// <summary>
-        /// The handlers ignore sender and event args and only call the public methods below, so
-        /// these actions can also be called directly.
-        /// </summary>
-        public void HandleExecutedCreateNewWLANConnection(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
-        {
-            OnCreateNewWLANConnection();
-        }
-
-        public CommandBinding BindingCMDSolveLANProblem { get; set; }
-        public void HandleExecutedSolveLANProblem(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
-        {
-            OnSolveLANProblem();
-        }
-
-        public CommandBinding BindingCMDSolveWLANProblem { get; set; }
-        public void HandleExecutedSolveWLANProblem(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
-        {
-            OnSolveWLANProblem();
-        }
-
-        public CommandBinding BindingCMDLANInternetStart { get; set; }
         public void HandleExecutedLANInternetStart(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
             OnLANInternetStart();
         }
 
-        public CommandBinding BindingCMDWLANInternetStart { get; set; }
         public void HandleExecutedWLANInternetStart(object sender, System.Windows.Input.ExecutedRoutedEventArgs e)
         {
             OnWLANInternetStart();
@@ -87,13 +49,13 @@ namespace WizAccessErrorNS.PageResult
         #region OutputWindow GetString Methods
         /// <summary>
         /// The page is switched before the mode is recorded, and the cast needs the main logic
-        /// object to be a VMLMainBase or it throws; here PAGE_WlANSETTINGS goes with the mode
+        /// object to be a VMLWizAccessErrorMain or it throws; here PAGE_WlANSETTINGS goes with the mode
         /// WLANSetting.
         /// </summary>
         public void OnCreateNewWLANConnection()
         {
             vml._PM.SetActivePage((int)WizardPageIDs.PAGE_WlANSETTINGS, false, true);
-            ((VMLMainBase)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(WizAccessErrorResult.WLANSetting);      
+            ((Main.VMLWizAccessErrorMain)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(Shared.MView.WizAccessErrorResult.WLANSetting);      
         }
         /// <summary>
         /// Both problem commands go to PAGE_FIRST and differ only in the mode recorded, LANProblem
@@ -102,13 +64,13 @@ namespace WizAccessErrorNS.PageResult
         public void OnSolveLANProblem()
         {
             vml._PM.SetActivePage((int)WizardPageIDs.PAGE_FIRST, false, true);
-            ((VMLMainBase)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(WizAccessErrorResult.LANProblem);   
+            ((Main.VMLWizAccessErrorMain)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(Shared.MView.WizAccessErrorResult.LANProblem);   
         }
 
         public void OnSolveWLANProblem()
         {
             vml._PM.SetActivePage((int)WizardPageIDs.PAGE_FIRST, false, true);
-            ((VMLMainBase)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(WizAccessErrorResult.WLANProblem);     
+            ((Main.VMLWizAccessErrorMain)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(Shared.MView.WizAccessErrorResult.WLANProblem);     
         }
         /// <summary>
         /// Both start commands go to PAGE_END and differ only in the mode recorded, LANChanged here
@@ -117,12 +79,12 @@ namespace WizAccessErrorNS.PageResult
         public void OnLANInternetStart()
         {
             vml._PM.SetActivePage((int)WizardPageIDs.PAGE_END, false, true);
-            ((VMLMainBase)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(WizAccessErrorResult.LANChanged);     
+            ((Main.VMLWizAccessErrorMain)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(Shared.MView.WizAccessErrorResult.LANChanged);     
         }
         public void OnWLANInternetStart()
         {
             vml._PM.SetActivePage((int)WizardPageIDs.PAGE_END, false, true);
-            ((VMLMainBase)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(WizAccessErrorResult.WLANChanged);        
+            ((Main.VMLWizAccessErrorMain)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(Shared.MView.WizAccessErrorResult.WLANChanged);        
         }
         #endregion
     }

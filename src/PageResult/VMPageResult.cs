@@ -11,6 +11,7 @@
 namespace WizAccessErrorNS.PageResult
 {
     using MVShared.MView;
+    using DatabindingHelper = MVShared.MView.DatabindingHelper;
     using MVShared.View.Controls;
     using MVShared.View.Helper;
     using System.ComponentModel;
@@ -19,7 +20,7 @@ namespace WizAccessErrorNS.PageResult
     using WizAccessErrorNS.Shared.MView;
     using WizAccessErrorNS.Shared.View.Helper;
 
-    public class VMPageResult : MVShared.MView.BaseClasses.VMPageBase
+    public partial class VMPageResult : MVShared.MView.BaseClasses.VMPageBase
     {
         #region Properties
 

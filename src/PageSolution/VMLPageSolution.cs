@@ -91,6 +91,7 @@ namespace WizAccessErrorNS.PageSolution
         /// adapter event when true, the DHCP event when false.
         /// </summary>
         private bool _isAktivateAdapterActive;
+        private Dispatcher _guiDispatcher = Dispatcher.CurrentDispatcher;
 
 
         public override void OnInitPage()

@@ -25,7 +25,6 @@ using System.Windows.Media.Effects;
 using WizAccessErrorNS.Shared.MView;
 using MVShared.MView.BaseClasses.DsBaseParam;
 using MVShared.MView;
-using WizAccessErrorNS.PageWelcome;
 using WizAccessErrorNS.PageHotlineCall;
 
 #endregion // Using

@@ -32,6 +32,14 @@ namespace WizAccessErrorNS.Shared.MView
             _WizAccessErrorResult = WizAccessErrorResult.undefined;
         }
 
+        /// <summary>
+        /// Records the result of the wizard, which the caller reads when the wizard closes.
+        /// </summary>
+        public void setWizAccessErrorChangedWizMode(WizAccessErrorResult result)
+        {
+            _WizAccessErrorResult = result;
+        }
+
         #region public properties
         public string _Current_DeviceID
         {

@@ -103,7 +103,7 @@ namespace WizAccessErrorNS.Shared.View.Helper
                 data.ErrorMessageImage = ErrorMessageImage.X;
             }
 
-            if (tempInt3 == (int)ErrorMessageImage.Cross)
+            if (tempInt3 == (int)ErrorMessageImage.ExclamationMark)
             {
                 data.ErrorMessageImage = ErrorMessageImage.ExclamationMark;
 

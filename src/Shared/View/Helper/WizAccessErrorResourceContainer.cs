@@ -22,6 +22,16 @@ namespace WizAccessErrorNS.Shared.View.Helper
 
         public ResourceDictionary NavigBottom { get; private set; }
 
+        /// <summary>IDs of the two error-code containers that ErrorCodeDataGenerator reads.</summary>
+        public const int ErrorStateImage = 1000;
+        public const int SolutionData = 1001;
+
+        /// <summary>Loads Resources/name.xaml of this assembly.</summary>
+        public static System.Collections.IDictionary LoadResourceDictionary(string name)
+        {
+            return (ResourceDictionary)Application.LoadComponent(new System.Uri("/WizAccessError;component/Resources/" + name + ".xaml", System.UriKind.Relative));
+        }
+
         public WizAccessErrorResourceContainer()
         {
             // Keys are WizardPageIDs values cast to int, and Dictionary.Add throws on a repeated
@@ -33,6 +43,8 @@ namespace WizAccessErrorNS.Shared.View.Helper
             Enum2PropNameTranslation.Add((int)WizardPageIDs.PAGE_SOLUTION, "PageSolution");
 
             Enum2PropNameTranslation.Add((int)WizardPageIDs.PAGEBOTTOMNAVIG_COMMON, "NavigBottom");
+            Enum2PropNameTranslation.Add(ErrorStateImage, "ErrorStateImage");
+            Enum2PropNameTranslation.Add(SolutionData, "SolutionData");
         }
     }
     #endregion
