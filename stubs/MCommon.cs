@@ -1,7 +1,7 @@
 /*
  * Stand-in for the maker's MCommon library (not served by any registry): the main model's
  * internet-availability event, the callback event arguments, the persistent error list, which
- * keeps the newest entries and writes them to its file, and the network adapter admin helper,
+ * keeps the newest entries of its file, and the network adapter admin helper,
  * which runs the Windows commands that enable an adapter, switch it to DHCP or open its TCP/IP
  * settings.
  */
@@ -52,6 +52,7 @@ namespace MCommon
     {
         private readonly int _maxCount;
         private readonly string _path;
+        private static readonly object FileLock = new object();
 
         public PersistentErrorList(int maxCount, string path, string directory = null)
         {
@@ -60,19 +61,17 @@ namespace MCommon
             Directory.CreateDirectory(directory ?? Path.GetDirectoryName(Path.GetFullPath(path)));
         }
 
-        public List<ErrorInformation<T>> Entries { get; } = new List<ErrorInformation<T>>();
-
-        /// <summary>Keeps the newest maxCount entries and rewrites the file with them.</summary>
+        /// <summary>
+        /// Appends the entry, a line, to what the file already holds (from any list on the same
+        /// file, or an earlier run) and keeps the newest maxCount lines, dropping the oldest first.
+        /// </summary>
         public void Add(ErrorInformation<T> entry)
         {
-            lock (Entries)
+            lock (FileLock)
             {
-                Entries.Add(entry);
-                if (Entries.Count > _maxCount)
-                {
-                    Entries.RemoveAt(0);
-                }
-                File.WriteAllLines(_path, Entries.Select(e => e.ToString()));
+                List<string> lines = File.Exists(_path) ? File.ReadAllLines(_path).ToList() : new List<string>();
+                lines.Add(entry.ToString());
+                File.WriteAllLines(_path, lines.Skip(Math.Max(0, lines.Count - _maxCount)));
             }
         }
     }
