@@ -1,8 +1,9 @@
 /*
  * Main logic of the wizard, the VML for VMWizAccessErrorMain. It creates the wizard parameter,
  * the page manager with the four pages and the bottom-bar manager, opens on the result page and
- * realises what the page manager asks for: the back stack, the page view, the bottom buttons and
- * the close. When the wizard closes, Closed hands the caller the result recorded in the parameter.
+ * realises what the page manager asks for: the back stack, the page view, the bottom buttons, each
+ * page's wizard-button set and the close. When the wizard closes, Closed hands the caller the
+ * result recorded in the parameter.
  */
 using System;
 using System.Windows;
@@ -77,6 +78,29 @@ namespace WizAccessErrorNS.Main
         public override bool OnSetButtonNavigation(NavigBottomBtnID id, NavigBottomParameter para)
         {
             return _NavigBottomManager.SetButtonNavigation(id, para);
+        }
+
+        /// <summary>
+        /// Realises a page's wizard-button set on the bottom bar; each set replaces the one before
+        /// and hides Back, which a page shows again itself where it needs it.
+        /// </summary>
+        public override void OnSetWizardButtons(VMLPageManagBase.PageManagWizButtonsFlags flags)
+        {
+            VMNavigBottom navigBottom = GetNavigBottom();
+            if (navigBottom == null)
+            {
+                return;
+            }
+            Func<string, bool, NavigBottomParameter> button = (key, visible) => new NavigBottomParameter(
+                WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry((int?)WizardPageIDs.PAGEBOTTOMNAVIG_COMMON, key) as string,
+                visible ? Visibility.Visible : Visibility.Collapsed, visible, false, false);
+            bool reset = flags == VMLPageManagBase.PageManagWizButtonsFlags.ExtendedStateReset;
+            bool normalFinish = flags == VMLPageManagBase.PageManagWizButtonsFlags.normalfinish;
+            navigBottom.SetBtnAbort(button("StringBtnAbort", flags != VMLPageManagBase.PageManagWizButtonsFlags.close));
+            navigBottom.SetBtnCommit(button("StringBtnCommit", reset || flags == VMLPageManagBase.PageManagWizButtonsFlags.WIZ_BUTTONS_CUSTOME1));
+            navigBottom.SetBtnFinished(button("StringBtnFinished", reset || normalFinish || flags == VMLPageManagBase.PageManagWizButtonsFlags.close));
+            navigBottom.SetBtnNext(button("StringBtnNext", reset || normalFinish));
+            navigBottom.SetButtonNavigation(NavigBottomBtnID.NavigButtonBack, new NavigBottomParameter(null, Visibility.Collapsed, false, false, false));
         }
 
         public override void OnRealizeClose(WizCloseState closedState)
