@@ -1,10 +1,13 @@
 /*
  * Host user control for the wizard. It creates the main logic, which starts the page managers on
- * the result page once the control is loaded, shows each page's view in its frame and hands the
- * bottom-bar buttons to the main logic. The caller reads the result through WizardMain.Closed.
+ * the result page once the control is loaded, shows each page's view (one a page) in its frame,
+ * which keeps no history, and hands the bottom-bar buttons to the main logic. The caller reads the
+ * result through WizardMain.Closed.
  */
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Navigation;
 using System.Windows.Controls.Primitives;
 using WizAccessErrorNS.Shared.MView;
 using System.Windows.Threading;
@@ -20,6 +23,7 @@ namespace WizAccessErrorNS
     public partial class VHWVWizAccessError : UserControl
     {
         public VMLWizAccessErrorMain WizardMain { get; private set; }
+        private readonly Dictionary<VMLPageBase, Page> _pageViews = new Dictionary<VMLPageBase, Page>();
 
         public VHWVWizAccessError()
         {
@@ -35,13 +39,29 @@ namespace WizAccessErrorNS
             };
         }
 
+        /// <summary>Creates each page's view on its first activation and shows it again on the next.</summary>
         private void ShowPageView(VMLPageBase page)
         {
             navigBottom.DataContext = WizardMain.GetNavigBottom();
-            if (page is PageResult.VMLPageResult) pageFrame.Content = new VPageResult(((PageResult.VMLPageResult)page).vm);
-            else if (page is PageSolution.VMLPageSolution) pageFrame.Content = new VPageSolution(((PageSolution.VMLPageSolution)page).vm);
-            else if (page is PageFault.VMLPageFault) pageFrame.Content = new VPageFault(((PageFault.VMLPageFault)page).vm);
-            else if (page is PageHotlineCall.VMLPageHotlineCall) pageFrame.Content = new VPageHotlineCall(((PageHotlineCall.VMLPageHotlineCall)page).vm);
+            Page view;
+            if (!_pageViews.TryGetValue(page, out view))
+            {
+                if (page is PageResult.VMLPageResult) view = new VPageResult(((PageResult.VMLPageResult)page).vm);
+                else if (page is PageSolution.VMLPageSolution) view = new VPageSolution(((PageSolution.VMLPageSolution)page).vm);
+                else if (page is PageFault.VMLPageFault) view = new VPageFault(((PageFault.VMLPageFault)page).vm);
+                else if (page is PageHotlineCall.VMLPageHotlineCall) view = new VPageHotlineCall(((PageHotlineCall.VMLPageHotlineCall)page).vm);
+                _pageViews[page] = view;
+            }
+            pageFrame.Content = view;
+        }
+
+        /// <summary>The page manager alone decides which page shows, so the frame keeps no history.</summary>
+        private void PageFrame_Navigated(object sender, NavigationEventArgs e)
+        {
+            while (pageFrame.CanGoBack)
+            {
+                pageFrame.RemoveBackEntry();
+            }
         }
 
         private void BtnBack_Click(object sender, RoutedEventArgs e) { WizardMain.NavigBack(); }

@@ -1,7 +1,7 @@
 /*
  * Code-behind for the solution page. It binds the layout root to the VMPageSolution view model and
  * hands the clicks on the buttons inside the solution details, and the images there, to the view
- * model by their Tag.
+ * model by their Tag; the images get their handler from the page's image style.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -25,7 +25,6 @@ namespace WizAccessErrorNS
             this.CommandBindings.Add(_vm.BindingCMDTest);
             WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.ChangeResourceDict(this.Resources.MergedDictionaries);
             AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(SolutionDetailsButton_Click));
-            AddHandler(FrameworkElement.LoadedEvent, new RoutedEventHandler(SolutionDetailsElement_Loaded), true);
         }
 
         private void SolutionDetailsButton_Click(object sender, RoutedEventArgs e)
