@@ -1,7 +1,7 @@
 /*
  * Stand-in for the maker's DlgMisc dialogs (not served by any registry): a modal progress dialog
- * that runs the given work on a background worker until it ends or the user cancels, and a plain
- * message box in place of the router wiring selector.
+ * that runs the given work on a background worker until it ends or the user cancels (the worker is
+ * then asked to cancel), and a plain message box in place of the router wiring selector.
  */
 using System.ComponentModel;
 using System.Windows;
@@ -47,7 +47,8 @@ namespace DlgMisc
             _cancel.Visibility = CancelAllowed ? Visibility.Visible : Visibility.Collapsed;
             _progress.Minimum = settings.StartIncValue;
             _progress.Maximum = settings.EndIncValue;
-            BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true };
+            BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+            Closing += (s, e) => { if (!_done) worker.CancelAsync(); };
             worker.DoWork += work;
             worker.ProgressChanged += (s, e) =>
             {

@@ -78,8 +78,8 @@ namespace WizAccessErrorNS.PageHotlineCall
 
             // Authentication-failure codes show the router's last auth info, and the 9420/8420
             // pair shows the last connection error. For any other code AdditionalInformation is
-            // not written here and keeps the value from an earlier activation. These are the same
-            // codes for which the generator fills those two container fields.
+            // cleared, so no text of an earlier diagnosis stays. These are the same codes for
+            // which the generator fills those two container fields.
             if (WizAccessErrorNS.Shared.View.Helper.ErrorCode.L9421 == errorCodeDataContainer.ErrorCode ||
                 WizAccessErrorNS.Shared.View.Helper.ErrorCode.L9422 == errorCodeDataContainer.ErrorCode ||
                 WizAccessErrorNS.Shared.View.Helper.ErrorCode.L9423 == errorCodeDataContainer.ErrorCode ||
@@ -93,6 +93,10 @@ namespace WizAccessErrorNS.PageHotlineCall
                 WizAccessErrorNS.Shared.View.Helper.ErrorCode.W8420 == errorCodeDataContainer.ErrorCode)
             {
                 vm.AdditionalInformation.Value = errorCodeDataContainer.RouterLastConnectionError;
+            }
+            else
+            {
+                vm.AdditionalInformation.Value = null;
             }
 
             // Reports the page visit. The request value is the error code's enum name plus a

@@ -346,6 +346,8 @@ namespace WizAccessErrorNS.PageSolution
             else
             { // if canceled by user
                 success = false;
+                // Releases the worker's adapter wait; it then sees the cancel and skips the diagnosis.
+                this._autresEventadapterstatechanged.Set();
             }
 
             // Common exit for cancel, failed diagnosis and redraw; success stays false on all of
@@ -383,7 +385,8 @@ namespace WizAccessErrorNS.PageSolution
             // W3000 and W4000 it then waits up to 20 s for a second change and sleeps 10 s only if
             // that change comes. For the other listed codes it sleeps 10 s. Worst case is 90 + 20
             // + 10 = 120 s, matching the two minutes in the dialog text. If the 90 s wait times
-            // out, the diagnosis starts at once. All other codes sleep a fixed 20 s.
+            // out, the diagnosis starts at once; after a cancel it is skipped. All other codes
+            // sleep a fixed 20 s.
             switch (errorCode)
             {
                 case ErrorCode.INIT:
@@ -400,7 +403,7 @@ namespace WizAccessErrorNS.PageSolution
                         // Resetting before the wait throws away signals raised before this
                         // diagnosis began, so only a change from now on counts.
                         this._autresEventadapterstatechanged.Reset();
-                        if (this._autresEventadapterstatechanged.WaitOne(90000, false) == true)
+                        if ((this._autresEventadapterstatechanged.WaitOne(90000, false) == true) && (backgroundWorker1.CancellationPending == false))
                         {
                             // Reset again so the second wait counts only a further change.
                             this._autresEventadapterstatechanged.Reset();
@@ -421,6 +424,13 @@ namespace WizAccessErrorNS.PageSolution
                 default:
                     Thread.Sleep(20000);
                     break;
+            }
+
+            // A cancelled worker leaves the shared state to the page the user moved on to.
+            if (backgroundWorker1.CancellationPending)
+            {
+                e.Cancel = true;
+                return;
             }
 
             // The result sets _errorDiagnosisSuccessfull, which Check4Problems checks once the
