@@ -11,7 +11,7 @@ namespace WizAccessErrorNS
         PAGE_HOTLINECALL = 7,
         PAGE_RESULT = 8,
         PAGE_SOLUTION = 9,
-        PAGE_WlANSETTINGS = 10,
+        PAGE_WLANSETTINGS = 10,
         PAGE_END = 11,
         PAGEBOTTOMNAVIG_COMMON = 100
     }

@@ -46,15 +46,15 @@ namespace WizAccessErrorNS.PageResult
 
 
 
-        #region OutputWindow GetString Methods
+        #region Page change and changed wizard mode
         /// <summary>
         /// The page is switched before the mode is recorded, and the cast needs the main logic
-        /// object to be a VMLWizAccessErrorMain or it throws; here PAGE_WlANSETTINGS goes with the mode
+        /// object to be a VMLWizAccessErrorMain or it throws; here PAGE_WLANSETTINGS goes with the mode
         /// WLANSetting.
         /// </summary>
         public void OnCreateNewWLANConnection()
         {
-            vml._PM.SetActivePage((int)WizardPageIDs.PAGE_WlANSETTINGS, false, true);
+            vml._PM.SetActivePage((int)WizardPageIDs.PAGE_WLANSETTINGS, false, true);
             ((Main.VMLWizAccessErrorMain)vml._PM.GetVMLMainBase())._ParWizAccessError.setWizAccessErrorChangedWizMode(Shared.MView.WizAccessErrorResult.WLANSetting);      
         }
         /// <summary>
