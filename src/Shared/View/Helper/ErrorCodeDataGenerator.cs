@@ -39,18 +39,18 @@ namespace WizAccessErrorNS.Shared.View.Helper
             // ERRORSTATE DATA
             int resourceIndex = (int)WizAccessErrorResourceContainer.ErrorStateImage;
 
-            string dataKey = code.ToString() + _errorStateImageTail;
+            string errorStateImageKey = code.ToString() + _errorStateImageTail;
             // The entry is cast straight to int, so a missing or non-integer entry fails here
             // before the value checks run.
-            int tempInt = (int)WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, dataKey);
+            int errorStateImageValue = (int)WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, errorStateImageKey);
             // Only two numeric values are accepted, and Status_Okay maps to the container's OK
             // value. Any other number throws NotSupportedException, so the caller gets no
             // container for that code.
-            if (tempInt == (int)ErrorStateImage.Status_Okay)
+            if (errorStateImageValue == (int)ErrorStateImage.Status_Okay)
             {
                 data.ErrorStateImage = ErrorStateImage.OK;
             }
-            else if (tempInt == (int)ErrorStateImage.Problem)
+            else if (errorStateImageValue == (int)ErrorStateImage.Problem)
             {
                 data.ErrorStateImage = ErrorStateImage.Problem;
             }
@@ -60,31 +60,31 @@ namespace WizAccessErrorNS.Shared.View.Helper
             }
 
             // AccessErrorControl Data
-            string dataKey2 = code.ToString() + _accessErrorControlStateTail;
-            int tempInt2 = (int)WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, dataKey2);
+            string accessErrorControlStateKey = code.ToString() + _accessErrorControlStateTail;
+            int accessErrorControlStateValue = (int)WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, accessErrorControlStateKey);
             // Each accepted number maps to the AECState member with the same value. These six
             // states are the whole supported set, and anything else throws.
-            if (tempInt2 == (int)AECState.HardwareError)
+            if (accessErrorControlStateValue == (int)AECState.HardwareError)
             {
                 data.AccessErrorControlState = AECState.HardwareError;
             }
-            else if (tempInt2 == (int)AECState.Inet)
+            else if (accessErrorControlStateValue == (int)AECState.Inet)
             {
                 data.AccessErrorControlState = AECState.Inet;
             }
-            else if (tempInt2 == (int)AECState.NoRouterNoInet)
+            else if (accessErrorControlStateValue == (int)AECState.NoRouterNoInet)
             {
                 data.AccessErrorControlState = AECState.NoRouterNoInet;
             }
-            else if (tempInt2 == (int)AECState.RouterErrorNoInet)
+            else if (accessErrorControlStateValue == (int)AECState.RouterErrorNoInet)
             {
                 data.AccessErrorControlState = AECState.RouterErrorNoInet;
             }
-            else if (tempInt2 == (int)AECState.RouterOKNoInet)
+            else if (accessErrorControlStateValue == (int)AECState.RouterOKNoInet)
             {
                 data.AccessErrorControlState = AECState.RouterOKNoInet;
             }
-            else if (tempInt2 == (int)AECState.RASNotConnectedNoInet)
+            else if (accessErrorControlStateValue == (int)AECState.RASNotConnectedNoInet)
             {
                 data.AccessErrorControlState = AECState.RASNotConnectedNoInet;
             }
@@ -96,24 +96,23 @@ namespace WizAccessErrorNS.Shared.View.Helper
 
             // ERRORMESSAGE DATA
 
-            string dataKey3 = code.ToString() + _errorMessageImageTail;
-            int tempInt3 = (int)WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, dataKey3);
-            if (tempInt3 == (int)ErrorMessageImage.Cross)
+            string errorMessageImageKey = code.ToString() + _errorMessageImageTail;
+            int errorMessageImageValue = (int)WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, errorMessageImageKey);
+            if (errorMessageImageValue == (int)ErrorMessageImage.Cross)
             {
                 data.ErrorMessageImage = ErrorMessageImage.X;
             }
 
-            if (tempInt3 == (int)ErrorMessageImage.ExclamationMark)
+            if (errorMessageImageValue == (int)ErrorMessageImage.ExclamationMark)
             {
                 data.ErrorMessageImage = ErrorMessageImage.ExclamationMark;
 
             }
 
-            string dataKey4 = code.ToString() + _errorMessageTail;
-            object tempObj4 = WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, dataKey4);
+            string errorMessageKey = code.ToString() + _errorMessageTail;
             // The as-cast yields null when the entry is not a string, which leaves ErrorMessage
             // null instead of failing.
-            data.ErrorMessage = tempObj4 as string;
+            data.ErrorMessage = WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, errorMessageKey) as string;
 
 
 
@@ -121,13 +120,11 @@ namespace WizAccessErrorNS.Shared.View.Helper
 
             resourceIndex = (int)WizAccessErrorResourceContainer.SolutionData;
 
-            string dataKey5 = code.ToString() + _solutionHeaderTail;
-            object tempObj5 = WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, dataKey5);
-            data.SolutionHeader = tempObj5 as string;
+            string solutionHeaderKey = code.ToString() + _solutionHeaderTail;
+            data.SolutionHeader = WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, solutionHeaderKey) as string;
 
-            string dataKey6 = code.ToString() + _solutionTextTail;
-            object tempObj6 = WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, dataKey6);
-            data.SolutionText = tempObj6 as string;
+            string solutionTextKey = code.ToString() + _solutionTextTail;
+            data.SolutionText = WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, solutionTextKey) as string;
 
             
             // For these two codes the router model is appended as the end of a sentence: text T
@@ -137,11 +134,11 @@ namespace WizAccessErrorNS.Shared.View.Helper
                 data.SolutionText = data.SolutionText + " " + strRouterModel + ".";
             }
 
-            string dataKey7 = code.ToString() + _solutionImageTail;
-            int tempInt4 = (int)WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, dataKey7);
+            string solutionImageKey = code.ToString() + _solutionImageTail;
+            int solutionImageValue = (int)WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, solutionImageKey);
 
 
-            string dataKey8 = code.ToString() + _solutionDetailsTail;
+            string solutionDetailsKey = code.ToString() + _solutionDetailsTail;
 
             // Router model and WLAN profile name are copied for every code, including null values
             // passed by the caller.
@@ -179,8 +176,7 @@ namespace WizAccessErrorNS.Shared.View.Helper
             {
                 // All other codes take their details document from the solution container; an
                 // entry that is not a FlowDocument gives null details.
-                object tempObj8 = WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, dataKey8);
-                data.SolutionDetails = tempObj8 as FlowDocument;
+                data.SolutionDetails = WizAccessErrorNS.Shared.MView.WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry(resourceIndex, solutionDetailsKey) as FlowDocument;
             }
             return data;
         }
