@@ -1,5 +1,5 @@
 ///-------------------------------------------------------------------------------------------------
-// file:	Pages\PageHotlineCall\VPageHotlineCall.xaml.cs
+// file:	VPageHotlineCall.xaml.cs
 //
 // summary:	Implements the vpage hotline call.xaml class 
 ///-------------------------------------------------------------------------------------------------

@@ -1,5 +1,5 @@
 ///-------------------------------------------------------------------------------------------------
-// file:	Pages\PageResult\VMLPageResult.cs
+// file:	PageResult\VMLPageResult.cs
 //
 // summary:	Implements the vmlpage result class 
 ///-------------------------------------------------------------------------------------------------
@@ -404,7 +404,7 @@ namespace WizAccessErrorNS.PageResult
                     string router_LastAuthErrorInfoLan = string.Empty;
                     // Receives the count returned with the existing DSL connection name and is
                     // copied into _icountPPPoE_DSL_Connection.
-                    int searchStart = 0;
+                    int icountPPPoEConnections = 0;
 
                     if (vm.Selected_LAN_NetworkAdapter.Value != null)
                     {
@@ -417,8 +417,8 @@ namespace WizAccessErrorNS.PageResult
                         // If a WLAN adapter is also selected, the gateway IP and DSL values set
                         // here are overwritten further down.
                         base.GetParam<WizAccessErrorParameter>()._Current_GatewayIP = errlogic.GetGatewayIP(vm.Selected_LAN_NetworkAdapter.Value.DeviceID);
-                        base.GetParam<WizAccessErrorParameter>()._PPPoE_DSL_Connection = errlogic.GetExistingRASDSLConnection(out searchStart);
-                        base.GetParam<WizAccessErrorParameter>()._icountPPPoE_DSL_Connection = searchStart;
+                        base.GetParam<WizAccessErrorParameter>()._PPPoE_DSL_Connection = errlogic.GetExistingRASDSLConnection(out icountPPPoEConnections);
+                        base.GetParam<WizAccessErrorParameter>()._icountPPPoE_DSL_Connection = icountPPPoEConnections;
                     }
                     ErrorCode eCodeWLan = ErrorCode.W1000;
                     string router_ModelNameWLan = string.Empty;
@@ -434,8 +434,8 @@ namespace WizAccessErrorNS.PageResult
                         router_LastAuthErrorInfoWLan = errlogic.GetRouterLastAuthErrorInfo(vm.Selected_WLAN_NetworkAdapter.Value.DeviceID);
                         bestAvailableWLANProfilName = errlogic.GetExistingWLANProfile(vm.Selected_WLAN_NetworkAdapter.Value.DeviceID, out countWLANProfile);
                         base.GetParam<WizAccessErrorParameter>()._Current_GatewayIP = errlogic.GetGatewayIP(vm.Selected_WLAN_NetworkAdapter.Value.DeviceID);
-                        base.GetParam<WizAccessErrorParameter>()._PPPoE_DSL_Connection = errlogic.GetExistingRASDSLConnection(out searchStart);
-                        base.GetParam<WizAccessErrorParameter>()._icountPPPoE_DSL_Connection = searchStart;
+                        base.GetParam<WizAccessErrorParameter>()._PPPoE_DSL_Connection = errlogic.GetExistingRASDSLConnection(out icountPPPoEConnections);
+                        base.GetParam<WizAccessErrorParameter>()._icountPPPoE_DSL_Connection = icountPPPoEConnections;
                     }
                     // Written even without a selected WLAN adapter, in that case as an empty
                     // string and 0.
@@ -449,7 +449,7 @@ namespace WizAccessErrorNS.PageResult
                     base.GetParam<WizAccessErrorParameter>().ErrorCodeDataContainerWLAN = ErrorCodeDataGenerator.GenerateData(eCodeWLan, true, router_ModelNameWLan, router_LastConnErrorInfoWLan, bestAvailableWLANProfilName, router_LastAuthErrorInfoWLan);
 
                     // add to error persistence
-                    string decWLANErrorcode = base.GetParam<WizAccessErrorParameter>().ErrorCodeDataContainerWLAN.ErrorMessage;
+                    string errorMessageWLan = base.GetParam<WizAccessErrorParameter>().ErrorCodeDataContainerWLAN.ErrorMessage;
                     
                     // For W8421, W8422 and W8423 the router's last auth error info is appended, so
                     // a message M becomes "M Details: " followed by that info.
@@ -457,24 +457,24 @@ namespace WizAccessErrorNS.PageResult
                         eCodeWLan == ErrorCode.W8422||
                         eCodeWLan == ErrorCode.W8423)
                     {
-                        decWLANErrorcode = decWLANErrorcode + " Details: " + router_LastAuthErrorInfoWLan;
+                        errorMessageWLan = errorMessageWLan + " Details: " + router_LastAuthErrorInfoWLan;
                     }
 
                     // The WLAN entry is logged before the LAN entry, each with its own
                     // DateTime.Now stamp.
-                    _persErrorList.Add(new ErrorInformation<ErrorCode>(DateTime.Now, eCodeWLan, decWLANErrorcode));
+                    _persErrorList.Add(new ErrorInformation<ErrorCode>(DateTime.Now, eCodeWLan, errorMessageWLan));
                    
-                    string decLANErrorcode = base.GetParam<WizAccessErrorParameter>().ErrorCodeDataContainerLAN.ErrorMessage;
+                    string errorMessageLan = base.GetParam<WizAccessErrorParameter>().ErrorCodeDataContainerLAN.ErrorMessage;
                     
                     // The same appending rule applies to the LAN codes L9421, L9422 and L9423.
                     if (eCodeLan == ErrorCode.L9421 ||
                         eCodeLan == ErrorCode.L9422 ||
                         eCodeLan == ErrorCode.L9423)
                     {
-                        decLANErrorcode = decLANErrorcode + " Details: " + router_LastAuthErrorInfoLan;
+                        errorMessageLan = errorMessageLan + " Details: " + router_LastAuthErrorInfoLan;
                     }
 
-                    _persErrorList.Add(new ErrorInformation<ErrorCode>(DateTime.Now, eCodeLan, decLANErrorcode));
+                    _persErrorList.Add(new ErrorInformation<ErrorCode>(DateTime.Now, eCodeLan, errorMessageLan));
 
 
                     #region new logic - best route controls the background color of the ellipse

@@ -161,8 +161,8 @@ namespace WizAccessErrorNS.PageResult
                 vml.GetParam<WizAccessErrorParameter>()._Current_DeviceID = Selected_LAN_NetworkAdapter.Value.DeviceID;
             }
 
-            // Only L9423 goes to page index 7 via ChangePageToPageHotlineCall. Every other code,
-            // including L0000, goes to page index 9.
+            // Only L9423 goes to the hotline page via ChangePageToPageHotlineCall. Every other code,
+            // including L0000, goes to the solution page.
             if (vml.GetParam<WizAccessErrorParameter>().ErrorCodeDataContainerLAN.ErrorCode == ErrorCode.L9423)
             {
                 this.ChangePageToPageHotlineCall();
@@ -192,7 +192,7 @@ namespace WizAccessErrorNS.PageResult
                 vml.GetParam<WizAccessErrorParameter>()._Current_DeviceID = Selected_WLAN_NetworkAdapter.Value.DeviceID;
             }
 
-            // Only W8423 goes to page index 7; every other WLAN code goes to page index 9.
+            // Only W8423 goes to the hotline page; every other WLAN code goes to the solution page.
             if (vml.GetParam<WizAccessErrorParameter>().ErrorCodeDataContainerWLAN.ErrorCode == ErrorCode.W8423)
             {
                 this.ChangePageToPageHotlineCall();
@@ -228,16 +228,16 @@ namespace WizAccessErrorNS.PageResult
 
         /// <summary>
         /// Both navigation helpers pass the same two flag arguments to SetActivePage and differ
-        /// only in the page index.
+        /// only in the page ID.
         /// </summary>
         private void ChangePageToPageSolution()
         {
-            this.vml._PM.SetActivePage(9, false, true);
+            this.vml._PM.SetActivePage((int)WizardPageIDs.PAGE_SOLUTION, false, true);
         }
 
         private void ChangePageToPageHotlineCall()
         {
-            this.vml._PM.SetActivePage(7, false, true);
+            this.vml._PM.SetActivePage((int)WizardPageIDs.PAGE_HOTLINECALL, false, true);
         }
 
         /// <summary>
@@ -537,7 +537,6 @@ namespace WizAccessErrorNS.PageResult
         /// </summary>
         void Selected_WLAN_NetworkAdapter_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            DatabindingHelper.MViewType<VMDAdapter> content = (DatabindingHelper.MViewType<VMDAdapter>)sender;
             if (Selected_WLAN_NetworkAdapter == null || Selected_WLAN_NetworkAdapter.Value == null) return;
             this.vml.UpdateWLANInformation(this.Selected_WLAN_NetworkAdapter.Value.DeviceID);
         }

@@ -1,7 +1,7 @@
 ///-------------------------------------------------------------------------------------------------
-// file:	Shared\MView\_ManualParameter.cs
+// file:	Shared\MView\WizAccessErrorParameter.cs
 //
-// summary:	Implements the manual parameter class 
+// summary:	Implements the wizard parameter class 
 ///-------------------------------------------------------------------------------------------------
 
 using System.Security.Cryptography;
