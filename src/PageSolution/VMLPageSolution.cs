@@ -248,7 +248,7 @@ namespace WizAccessErrorNS.PageSolution
                 {
                     // Stays INIT when neither the LAN nor the WLAN flag is set, and the category
                     // below is then looked up for INIT.
-                    ErrorCode errorIsMessage_Detail = ErrorCode.INIT;
+                    ErrorCode diagnosedErrorCode = ErrorCode.INIT;
                     if (this.GetParam<WizAccessErrorParameter>().Check4LANProblem)
                     {
                         string deviceID = this.GetParam<WizAccessErrorParameter>()._Current_DeviceID;
@@ -259,7 +259,7 @@ namespace WizAccessErrorNS.PageSolution
 
                         // determine the error code
                         ErrorCode lanErrorCode = accessErrorDiagnosisLogic.GetLanErrorCode(deviceID);
-                        errorIsMessage_Detail = lanErrorCode;
+                        diagnosedErrorCode = lanErrorCode;
                         int icountPPPoEConnections = 0;
 
                         routerModel = accessErrorDiagnosisLogic.GetRouterModelName(deviceID);
@@ -293,7 +293,7 @@ namespace WizAccessErrorNS.PageSolution
                     {
                         // determine the error code
                         ErrorCode wlanErrorCode = accessErrorDiagnosisLogic.GetWLanErrorCode(this.GetParam<WizAccessErrorParameter>()._Current_DeviceID);
-                        errorIsMessage_Detail = wlanErrorCode;
+                        diagnosedErrorCode = wlanErrorCode;
                         string deviceID = this.GetParam<WizAccessErrorParameter>()._Current_DeviceID;
 
                         string routerModel = string.Empty;
@@ -322,13 +322,13 @@ namespace WizAccessErrorNS.PageSolution
                         }
                         this._persErrorList.Add(new ErrorInformation<ErrorCode>(DateTime.Now, wlanErrorCode, strErrorMessage));
                     }
-                    string ErrorCategory = accessErrorDiagnosisLogic.GetErrorCodeCategory(errorIsMessage_Detail);
+                    string errorCategory = accessErrorDiagnosisLogic.GetErrorCodeCategory(diagnosedErrorCode);
                     // The page stays here and redraws when a solution is available, when the
                     // category changed, or when the result is L0000 or W0000 (no error). Only a
                     // repeated category with no solution leads to ProblemSolution. Example: last
                     // category X, new code again in X, _IsNoSolutionAvailable true, not L0000 or
                     // W0000, so the page switches.
-                    if ((accessErrorDiagnosisLogic._IsNoSolutionAvailable == false) || (this._LastErrorCategory != ErrorCategory) || (errorIsMessage_Detail == ErrorCode.L0000) || (errorIsMessage_Detail == ErrorCode.W0000))
+                    if ((accessErrorDiagnosisLogic._IsNoSolutionAvailable == false) || (this._LastErrorCategory != errorCategory) || (diagnosedErrorCode == ErrorCode.L0000) || (diagnosedErrorCode == ErrorCode.W0000))
                     {
                         this.DisplayGuiData();
                     }
@@ -359,8 +359,8 @@ namespace WizAccessErrorNS.PageSolution
 
         private void DlgProgressWorkerThread(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker backgroundWorker1 = sender as BackgroundWorker;
-            backgroundWorker1.ReportProgress(120, "Bitte warten...");
+            BackgroundWorker backgroundWorker = sender as BackgroundWorker;
+            backgroundWorker.ReportProgress(120, "Bitte warten...");
 
             AccessErrorDiagnosisLogic accessErrorDiagnosisLogic = this.GetParam<WizAccessErrorParameter>().AccessErrorDiagnosisLogic;
             ErrorCode errorCode = ErrorCode.INIT;
@@ -403,7 +403,7 @@ namespace WizAccessErrorNS.PageSolution
                         // Resetting before the wait throws away signals raised before this
                         // diagnosis began, so only a change from now on counts.
                         this._autresEventadapterstatechanged.Reset();
-                        if ((this._autresEventadapterstatechanged.WaitOne(90000, false) == true) && (backgroundWorker1.CancellationPending == false))
+                        if ((this._autresEventadapterstatechanged.WaitOne(90000, false) == true) && (backgroundWorker.CancellationPending == false))
                         {
                             // Reset again so the second wait counts only a further change.
                             this._autresEventadapterstatechanged.Reset();
@@ -427,7 +427,7 @@ namespace WizAccessErrorNS.PageSolution
             }
 
             // A cancelled worker leaves the shared state to the page the user moved on to.
-            if (backgroundWorker1.CancellationPending)
+            if (backgroundWorker.CancellationPending)
             {
                 e.Cancel = true;
                 return;
@@ -477,11 +477,11 @@ namespace WizAccessErrorNS.PageSolution
             {
                 if ((errorCodeDataContainer.ErrorCode == ErrorCode.W0000) || (errorCodeDataContainer.ErrorCode == ErrorCode.L0000))
                 { // it was playing with the settings and everything is fine based upon these settings
-                    string intStr = "http://redirect.portal.example/fehlerassistent/index.php?var=";
+                    string reportUrl = "http://redirect.portal.example/fehlerassistent/index.php?var=";
 
                     // The reported value is the previous code plus "_Success", for example L3000
                     // gives "L3000_Success", sent with the tag "FA".
-                    this._tahmAppModelMain.GetIInPixReporting().EnqueueInPixFollowRedirects(intStr + this._LastErrorCode.ToString() + "_Success", "FA");
+                    this._tahmAppModelMain.GetIInPixReporting().EnqueueInPixFollowRedirects(reportUrl + this._LastErrorCode.ToString() + "_Success", "FA");
 
                     // INetAvailable tells the caller the connection now works.
                     this.GetParam<WizAccessErrorParameter>()._WizAccessErrorResult = WizAccessErrorResult.INetAvailable;
@@ -509,7 +509,7 @@ namespace WizAccessErrorNS.PageSolution
         /// </summary>
         private void misCB_InfoCMIOB_Adaper_Changed(object sender, MISCBCustomEventArgs<CMIOB_Adapter> e)
         {
-            DispatcherOperationCallback cbforinvokedadapterstatechanged = delegate(object d)
+            DispatcherOperationCallback adapterStateChangedCallback = delegate(object d)
             {
                 // Accepts events for the tracked device, or, when no device is tracked, events
                 // from an adapter whose previous state was WLAN profile missing or SSID not found.
@@ -558,7 +558,7 @@ namespace WizAccessErrorNS.PageSolution
             if (this._guiDispatcher != null)
             {
                 this._guiDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal,
-                    cbforinvokedadapterstatechanged, null);
+                    adapterStateChangedCallback, null);
             }
         }
 
@@ -602,15 +602,10 @@ namespace WizAccessErrorNS.PageSolution
 
         private void DlgProgress_ActivateNetwAdapter_WorkerThread(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker backgroundWorker1 = sender as BackgroundWorker;
-            DlgProgressSettings dlgTProgressSettings = (DlgProgressSettings)e.Argument;
-            AccessErrorDiagnosisLogic accessErrorDiagnosisLogic = this.GetParam<WizAccessErrorParameter>().AccessErrorDiagnosisLogic;
-            string deviceID = this.GetParam<WizAccessErrorParameter>()._Current_DeviceID;
-
-            MInfraISClientInfoMain NetworkInterface = this._tahmAppModelMain.GetMInfraISClientInfoMain();
+            MInfraISClientInfoMain misMain = this._tahmAppModelMain.GetMInfraISClientInfoMain();
             // The adapter is looked up by the tracked device, and its WMI GUID identifies it to
             // the enable call.
-            CMIOB_Adapter activeKnownNetworkInterface = NetworkInterface.GetAdapter4ID(this._actDeviceID, true);
+            CMIOB_Adapter activeKnownNetworkInterface = misMain.GetAdapter4ID(this._actDeviceID, true);
             bool aenable = true;
 
             this._retActivateNetwAdapter = NMNetwAdaptAdminHelper.EnableNWAdapter(aenable, activeKnownNetworkInterface.wmiGUID.ToString());
@@ -664,8 +659,6 @@ namespace WizAccessErrorNS.PageSolution
 
         private void DlgProgress_ActivateDHCP4NetwAdapter_WorkerThread(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker backgroundWorker1 = sender as BackgroundWorker;
-            DlgProgressSettings dlgTProgressSettings = (DlgProgressSettings)e.Argument;
             bool aenable = true;
 
             // DHCP is switched on for the tracked device ID directly; no adapter lookup is needed.
@@ -696,11 +689,11 @@ namespace WizAccessErrorNS.PageSolution
         public void OpenGatewayWebUI()
         {
             string deviceID = this.GetParam<WizAccessErrorParameter>()._Current_DeviceID;
-            MInfraISClientInfoMain NetworkInterface = null;
+            MInfraISClientInfoMain misMain = null;
             if (this._tahmAppModelMain != null)
             {
-                NetworkInterface = this._tahmAppModelMain.GetMInfraISClientInfoMain();
-                CMIOB_Adapter activeKnownNetworkInterface = NetworkInterface.GetAdapter4ID(deviceID, true);
+                misMain = this._tahmAppModelMain.GetMInfraISClientInfoMain();
+                CMIOB_Adapter activeKnownNetworkInterface = misMain.GetAdapter4ID(deviceID, true);
                 if ((activeKnownNetworkInterface.DefaultIPGatewayIPv4 != null) && (activeKnownNetworkInterface.DefaultIPGatewayIPv4.Length > 0))
                 {
                     this.GetParam<WizAccessErrorParameter>()._Current_GatewayIP = activeKnownNetworkInterface.DefaultIPGatewayIPv4[0];
@@ -715,14 +708,14 @@ namespace WizAccessErrorNS.PageSolution
         {
             // The report is queued before the dialog opens, tagged with the last shown error code
             // and "_OpenTCP_IP_Dialog".
-            string intStr = "http://redirect.portal.example/fehlerassistent/index.php?var=";
-            this._tahmAppModelMain.GetIInPixReporting().EnqueueInPixFollowRedirects(intStr + this.GetParam<WizAccessErrorParameter>()._InpixErrorCode.ToString() + "_OpenTCP_IP_Dialog", "FA");
+            string reportUrl = "http://redirect.portal.example/fehlerassistent/index.php?var=";
+            this._tahmAppModelMain.GetIInPixReporting().EnqueueInPixFollowRedirects(reportUrl + this.GetParam<WizAccessErrorParameter>()._InpixErrorCode.ToString() + "_OpenTCP_IP_Dialog", "FA");
 
-            MInfraISClientInfoMain NetworkInterface = this._tahmAppModelMain.GetMInfraISClientInfoMain();
-            if (NetworkInterface != null)
+            MInfraISClientInfoMain misMain = this._tahmAppModelMain.GetMInfraISClientInfoMain();
+            if (misMain != null)
             {
                 string deviceID = this.GetParam<WizAccessErrorParameter>()._Current_DeviceID;
-                CMIOB_Adapter activeKnownNetworkInterface = NetworkInterface.GetAdapter4ID(deviceID, true);
+                CMIOB_Adapter activeKnownNetworkInterface = misMain.GetAdapter4ID(deviceID, true);
                 string deviceGUID = activeKnownNetworkInterface.wmiGUID.ToString();
                 WindowInteropHelper wndHelper = new WindowInteropHelper(this._PM.wndOwnable);
                 // The parent window handle is passed as its decimal string form.
@@ -739,11 +732,11 @@ namespace WizAccessErrorNS.PageSolution
         public void StartAAK()
         {
             string deviceID = this.GetParam<WizAccessErrorParameter>()._Current_DeviceID;
-            MInfraISClientInfoMain NetworkInterface = null;
+            MInfraISClientInfoMain misMain = null;
             if (this._tahmAppModelMain != null)
             {
-                NetworkInterface = this._tahmAppModelMain.GetMInfraISClientInfoMain();
-                CMIOB_Adapter activeKnownNetworkInterface = NetworkInterface.GetAdapter4ID(deviceID, true);
+                misMain = this._tahmAppModelMain.GetMInfraISClientInfoMain();
+                CMIOB_Adapter activeKnownNetworkInterface = misMain.GetAdapter4ID(deviceID, true);
                 if ((activeKnownNetworkInterface.DefaultIPGatewayIPv4 != null) && (activeKnownNetworkInterface.DefaultIPGatewayIPv4.Length > 0))
                 {
                     this.GetParam<WizAccessErrorParameter>()._Current_GatewayIP = activeKnownNetworkInterface.DefaultIPGatewayIPv4[0];
