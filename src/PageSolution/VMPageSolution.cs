@@ -165,7 +165,6 @@ namespace WizAccessErrorNS.PageSolution
             this.AccessErrorControlData = new MViewType<VMDAccessErrorControl>(null);
             this.AccErrSolutionErrorDetailsControlData = new MViewType<VMDAccErrSolutionErrorDetailsControl>(null);
 
-            ImageLoaderExt tempLoader = new ImageLoaderExt();
             // The initial control state is NoRouterNoInet on LAN, with error details generated for
             // the INIT code.
             this.AccessErrorControlData.Value = AccessErrorControlDataGenerator.GenerateData(AECState.NoRouterNoInet, false);
@@ -180,9 +179,6 @@ namespace WizAccessErrorNS.PageSolution
             {
                 this.Header.Value = "Überprüfung des eingerichteten Funknetzwerks (WLAN)";
                 this.SolutionText.Value = "Überprüfen Sie, ob Sie sich in Reichweite des Funknetzwerks (WLAN) befinden. Wenn dies der Fall ist, klicken Sie auf \"Weiter\"";
-                ImageLoaderExt imgLoaderExt = new ImageLoaderExt();
-                imgLoaderExt.Image = ImagesEnum.IMG_TRANSPARENT;
-
                 this.AccessErrorControlData.Value = AccessErrorControlDataGenerator.GenerateData(AECState.NoRouterNoInet, false);
                 this.AccErrSolutionErrorDetailsControlData.Value = AccErrSolutionErrorDetailsDataGenerator.GenerateData(ErrorCode.L1000, false);
             }
@@ -370,14 +366,14 @@ namespace WizAccessErrorNS.PageSolution
                     (_currentErrorCode == ErrorCode.W7000A && tag.Equals("1")))
             {
                 this.vml.GetParam<WizAccessErrorParameter>()._InpixErrorCode = _currentErrorCode;
-                // Only W7000A asks for the authentication variant of the graphic: L4000A with tag
-                // 1 calls ShowGrafic(false), and W7000A with tag 1 calls ShowGrafic(true).
-                bool requiresAuthentication = false;
+                // Only W7000A asks for the WLAN variant of the graphic: L4000A with tag 1 calls
+                // ShowGrafic(false), and W7000A with tag 1 calls ShowGrafic(true).
+                bool wlan = false;
                 if (_currentErrorCode == ErrorCode.W7000A)
                 {
-                    requiresAuthentication = true;
+                    wlan = true;
                 }
-                this.vml.ShowGrafic(requiresAuthentication);
+                this.vml.ShowGrafic(wlan);
             }
         }
 
