@@ -39,17 +39,15 @@ namespace WizAccessErrorNS.NavigBottom
                 // Each label is read by key from the bottom bar's resource dictionary, and an
                 // entry that is not a string comes back as null.
                 string resNavigBtnNext = WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry((int?)WizardPageIDs.PAGEBOTTOMNAVIG_COMMON, "StringBtnNext") as string;
-                string resNavigBtnAbbrechen = WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry((int?)WizardPageIDs.PAGEBOTTOMNAVIG_COMMON, "StringBtnAbort") as string;
-                string resNavigBtnFertig = WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry((int?)WizardPageIDs.PAGEBOTTOMNAVIG_COMMON, "StringBtnCommit") as string;
-                // The variable resNavigBtnZurueck holds the entry under key "StringBtnFinished",
-                // and that value goes to the finished button.
-                string resNavigBtnZurueck = WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry((int?)WizardPageIDs.PAGEBOTTOMNAVIG_COMMON, "StringBtnFinished") as string;
+                string resNavigBtnAbort = WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry((int?)WizardPageIDs.PAGEBOTTOMNAVIG_COMMON, "StringBtnAbort") as string;
+                string resNavigBtnCommit = WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry((int?)WizardPageIDs.PAGEBOTTOMNAVIG_COMMON, "StringBtnCommit") as string;
+                string resNavigBtnFinished = WizAccessErrorVMStatic.ViewModelFactory.LanguageResourceManager.GetRDEntry((int?)WizardPageIDs.PAGEBOTTOMNAVIG_COMMON, "StringBtnFinished") as string;
 
                 // All four buttons get Visible and the same three flags, and pages can change them
                 // later through SetButtonNavigation.
-                vm.SetBtnAbort(new NavigBottomParameter(resNavigBtnAbbrechen, Visibility.Visible, true, false, false));
-                vm.SetBtnCommit(new NavigBottomParameter(resNavigBtnFertig, Visibility.Visible, true, false, false));
-                vm.SetBtnFinished(new NavigBottomParameter(resNavigBtnZurueck, Visibility.Visible, true, false, false));
+                vm.SetBtnAbort(new NavigBottomParameter(resNavigBtnAbort, Visibility.Visible, true, false, false));
+                vm.SetBtnCommit(new NavigBottomParameter(resNavigBtnCommit, Visibility.Visible, true, false, false));
+                vm.SetBtnFinished(new NavigBottomParameter(resNavigBtnFinished, Visibility.Visible, true, false, false));
                 vm.SetBtnNext(new NavigBottomParameter(resNavigBtnNext, Visibility.Visible, true, false, false));
             }
 
