@@ -104,10 +104,10 @@ namespace WizAccessErrorNS.PageHotlineCall
             _tahmAppModelMain.GetIInPixReporting().EnqueueInPixFollowRedirects(@"http://redirect.oblenor.de/fehlerassistent/index.php?var=" + errorCodeDataContainer.ErrorCode.ToString() + "_Hotline", "FA");
 
             // Check hotline number
-            Fendavel.MSystemHlp.NMUpdate.UpdatesIni objekt = new Fendavel.MSystemHlp.NMUpdate.UpdatesIni();
+            Fendavel.MSystemHlp.NMUpdate.UpdatesIni updatesIni = new Fendavel.MSystemHlp.NMUpdate.UpdatesIni();
             // The settings are loaded again on every activation. If loading does not return
             // SUCCESS, HotlineNr is not touched and keeps whatever it held before.
-            var errcode = objekt.Load(null);
+            var errcode = updatesIni.Load(null);
             if (errcode == Fendavel.MSystemHlp.OS.SystemErrorCodes.SUCCESS)
             {
                 // Codes in this list get Phone1 and every other code gets Phone2; for example
@@ -131,11 +131,11 @@ namespace WizAccessErrorNS.PageHotlineCall
                     errorCodeDataContainer.ErrorCode == WizAccessErrorNS.Shared.View.Helper.ErrorCode.W5320B ||
                     errorCodeDataContainer.ErrorCode == WizAccessErrorNS.Shared.View.Helper.ErrorCode.W5320C)
                 {
-                    vm.HotlineNr.Value = objekt.Phone1;
+                    vm.HotlineNr.Value = updatesIni.Phone1;
                 }
                 else
                 {
-                    vm.HotlineNr.Value = objekt.Phone2;
+                    vm.HotlineNr.Value = updatesIni.Phone2;
                 }
             }
 
